@@ -149,7 +149,6 @@ public struct Vector2 {
 	public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 	public static implicit operator Vector3(Vector2 v) { return new Vector3 (v.x, v.y); }
 	public static implicit operator Vector2(Vector3 v) { return new Vector2 (v.x, v.y); }
-	public override string ToString() { return ((Vector3)this).ToString (); }
 }
 
 public struct Vector3 {

@@ -52,7 +52,7 @@ public class GameTests
 	public void MathsTurnsAnglesEvaluatesAndMapsTouches()
 	{
 		Vector2 left = Maths.FloatToVector2(90);
-		Assert.True(left == new Vector2(-1, 0), left.ToString());
+		Assert.True(left == new Vector2(-1, 0));
 		Assert.Equal(90f, Maths.Vector2ToAngle(left), 3);
 		Assert.Equal(3.5, Maths.Evaluate("7/2"));
 
