@@ -155,9 +155,8 @@ public static class Program
 		float[] numbers = argument.Split (' ', StringSplitOptions.RemoveEmptyEntries)
 			.Select (s => float.TryParse (s, NumberStyles.Float, CultureInfo.InvariantCulture, out float n) ? n : float.NaN).ToArray ();
 		bool numeric = !numbers.Any (float.IsNaN);
-		InputField field = UnityEngine.Object.FindObjectsOfType<InputField> ().FirstOrDefault ();
-		MonoBehaviour button = UnityEngine.Object.FindObjectsOfType<MonoBehaviour> ()
-			.FirstOrDefault (b => b.enabled && buttons.Contains (argument) && b.GetType ().GetMethod (argument) != null);
+		InputField field;
+		MonoBehaviour button;
 		if (action == "wait" && numbers.Length == 1 && numeric) {
 			PlayerLoop.Run (numbers [0]);
 			foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text> ()) {
@@ -166,9 +165,10 @@ public static class Program
 			Console.WriteLine ("Block at " + Block.Instance.transform.position);
 			return true;
 		}
-		if (action == "type" && field != null) {
+		if (action == "type" && (field = UnityEngine.Object.FindObjectsOfType<InputField> ().FirstOrDefault ()) != null) {
 			field.text = argument;
-		} else if (action == "click" && button != null) {
+		} else if (action == "click" && buttons.Contains (argument) && (button = UnityEngine.Object.FindObjectsOfType<MonoBehaviour> ()
+			.FirstOrDefault (b => b.enabled && b.GetType ().GetMethod (argument) != null)) != null) {
 			button.GetType ().GetMethod (argument).Invoke (button, null);
 		} else if (action == "stick" && numbers.Length == 2 && numeric) {
 			CFInput.axes ["Horizontal"] = numbers [0];

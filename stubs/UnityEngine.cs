@@ -511,14 +511,13 @@ public static class PlayerLoop {
 			}
 			b.live = on;
 		}
-		foreach (string method in new[] { "Start", "FixedUpdate", "Update" }) {
+		foreach (MonoBehaviour b in behaviours.Where (b => b.live && b.isActiveAndEnabled && !b.started)) {
+			b.started = true;
+			Call (b, "Start");
+		}
+		foreach (string method in new[] { "FixedUpdate", "Update" }) {
 			foreach (MonoBehaviour b in behaviours.Where (b => b.live && b.isActiveAndEnabled)) {
-				if (method != "Start") {
-					Call (b, method);
-				} else if (!b.started) {
-					b.started = true;
-					Call (b, method);
-				}
+				Call (b, method);
 			}
 		}
 		foreach (Routine r in routines.ToList ()) {
