@@ -112,10 +112,10 @@ public class GameManager : MonoBehaviour {
 		OrderList [1].crown.SetActive (false);
 		OrderList [2].crown.SetActive (false);
 		OrderList [3].crown.SetActive (false);
-		// For example, 75.4 seconds left displays as "1 : 75". That is 75 / 60 = 1 minute, then
-		// 75.4 % 60 = 15.4, which rounds to 15.
-		minutes = ((int)gameTimer / 60).ToString();
-		Seconds = (gameTimer % 60).ToString("f0");
+		// For example, 75.4 seconds left rounds to 75 and displays as "1 : 15". That is 75 / 60 = 1 minute,
+		// then 75 % 60 = 15.
+		minutes = (Mathf.RoundToInt (gameTimer) / 60).ToString();
+		Seconds = (Mathf.RoundToInt (gameTimer) % 60).ToString();
 		gamePlayTimer.text = minutes + " : " + Seconds;
 		alertTimer.text = minutes + " : " + Seconds;
 			// The clock only runs after GamePlay sets isGameStarted.

@@ -259,6 +259,7 @@ public static class Mathf {
 	public static float Atan2(float y, float x) { return (float)Math.Atan2 (y, x); }
 	public static float Floor(float f) { return (float)Math.Floor (f); }
 	public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Clamp (t, 0f, 1f); }
+	public static int RoundToInt(float f) { return (int)Math.Round (f); }
 }
 
 public static class Random {

@@ -60,6 +60,8 @@ public class SceneTests
 		Assert.False(gamePlay.readyBG.activeSelf || gamePlay.tutorial.activeSelf);
 		PlayerLoop.Run(15);
 		Assert.Equal("1 : 15", Manager.gamePlayTimer.text);
+		PlayerLoop.Run(15.3f);
+		Assert.Equal("1 : 0", Manager.gamePlayTimer.text);
 	}
 
 	[Fact]
