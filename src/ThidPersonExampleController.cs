@@ -164,7 +164,7 @@ public class ThidPersonExampleController : MonoBehaviour
             }
             // Gravity is added every step, even with the stick idle.
             vector3 += Physics.gravity;
-            var a = (int)_characterController.Move(vector3 * (Time.deltaTime * MovementSpeed));
+            _characterController.Move(vector3 * (Time.deltaTime * MovementSpeed));
         }
     }
     /// <summary>
