@@ -21,7 +21,7 @@ public class ThidPersonExampleController : MonoBehaviour
     private Transform _transform;
     private CharacterController _characterController;
     Vector3 direction;
-    Vector3 vector3;
+    Vector3 moveDirection;
     public int step = 9;
     public float speed = .01f;
     bool input = true;
@@ -118,21 +118,21 @@ public class ThidPersonExampleController : MonoBehaviour
         if (controll == Controll.Mobile && GlobalConstant.isGameStarted && !GlobalConstant.isGameOver)
         {
             direction = new Vector3((CFInput.GetAxis("Horizontal")), (CFInput.GetAxis("Vertical")));
-            vector3 = Vector3.zero;
-            // The dead zone: a stick magnitude under about 0.032 leaves vector3 zero, so the
+            moveDirection = Vector3.zero;
+            // The dead zone: a stick magnitude under about 0.032 leaves moveDirection zero, so the
             // heading is kept and only gravity moves the car.
             if (direction.sqrMagnitude > 0.001f)
             {
-                vector3 = _mainCameraTransform.TransformDirection(direction);
+                moveDirection = _mainCameraTransform.TransformDirection(direction);
                 // Flattening and normalising keep the car level and make the push independent of
                 // how far the stick is tilted.
-                vector3.y = 0;
-                vector3.Normalize();
+                moveDirection.y = 0;
+                moveDirection.Normalize();
 
-                _transform.forward = vector3;
+                _transform.forward = moveDirection;
 
                 //Turning
-                if (oldEulerAngles.normalized != vector3)
+                if (oldEulerAngles.normalized != moveDirection)
                 {
                     // Any change of heading since the last physics step counts as a turn. Trails
                     // are kept for 3 seconds, and dust and the brake sound start.
@@ -159,12 +159,12 @@ public class ThidPersonExampleController : MonoBehaviour
                     GetComponent<AudioSource>().Stop();
                 }
                 // This holds last step's heading for the comparison above.
-                oldEulerAngles = vector3;
+                oldEulerAngles = moveDirection;
 
             }
             // Gravity is added every step, even with the stick idle.
-            vector3 += Physics.gravity;
-            _characterController.Move(vector3 * (Time.deltaTime * MovementSpeed));
+            moveDirection += Physics.gravity;
+            _characterController.Move(moveDirection * (Time.deltaTime * MovementSpeed));
         }
     }
     /// <summary>
