@@ -29,8 +29,7 @@ public class GameData : MonoBehaviour {
 	}
 
 	public int GetCoins(){
-		int coins = PlayerPrefs.GetInt ("coins", 0);
-		return coins ;
+		return PlayerPrefs.GetInt ("coins", 0);
 	}
 
 	public void SetCoins(int coins){
@@ -41,8 +40,7 @@ public class GameData : MonoBehaviour {
 	public int[] GetPlayer(){
 		// The two numeric arguments are the fallback that PlayerPrefsX returns when no array is
 		// stored under the key.
-		int[] iArray1 = PlayerPrefsX.GetIntArray ("Player", 0, 1);
-		return iArray1 ;
+		return PlayerPrefsX.GetIntArray ("Player", 0, 1);
 	}
 
 	public void SetPlayer(int[] playerIndex){
@@ -51,8 +49,7 @@ public class GameData : MonoBehaviour {
 	}
 
 	public string GetPlayerName(){
-		string username=PlayerPrefs.GetString ("playerName","Player");
-		return username;
+		return PlayerPrefs.GetString ("playerName","Player");
 	}
 
 	public void SetPlayerName(string playerName){
@@ -62,8 +59,7 @@ public class GameData : MonoBehaviour {
 
 	//Purchase
 	public int[] GetPurchaseItemList(){
-		int[] iArray1 = PlayerPrefsX.GetIntArray ("PurchasedItem", 0, 1);
-		return iArray1 ;
+		return PlayerPrefsX.GetIntArray ("PurchasedItem", 0, 1);
 	}
 
 	public void SetPurchasedItemList(int[] items){
@@ -72,8 +68,7 @@ public class GameData : MonoBehaviour {
 
 	public int GetCurrentGunIndex(){
 		// No default is given, so this returns 0 until a gun index is saved.
-		int gun = PlayerPrefs.GetInt ("currentGun");
-		return gun ;
+		return PlayerPrefs.GetInt ("currentGun");
 	}
 
 	public void SetCurrentGunIndex(int gunIdex){
@@ -81,8 +76,7 @@ public class GameData : MonoBehaviour {
 	}
 
 	public int GetGuns(){
-		int gun = PlayerPrefs.GetInt ("Guns");
-		return gun ;
+		return PlayerPrefs.GetInt ("Guns");
 	}
 
 	public void SetGuns(int GunIndex){
@@ -94,44 +88,34 @@ public class GameData : MonoBehaviour {
 	/// setter must use exactly the same string.
 	/// </summary>
 	public int GetWatchVideo1(){
-		int num = PlayerPrefs.GetInt ("GetWatchVideo1");
-		return num ;
+		return PlayerPrefs.GetInt ("GetWatchVideo1");
 	}
 	public int GetWatchVideo2(){
-		int num = PlayerPrefs.GetInt ("GetWatchVideo2");
-		return num ;
+		return PlayerPrefs.GetInt ("GetWatchVideo2");
 	}
 	public int GetWatchVideo3(){
-		int num = PlayerPrefs.GetInt ("GetWatchVideo3");
-		return num ;
+		return PlayerPrefs.GetInt ("GetWatchVideo3");
 	}
 	public int GetWatchVideo4(){
-		int num = PlayerPrefs.GetInt ("GetWatchVideo4");
-		return num ;
+		return PlayerPrefs.GetInt ("GetWatchVideo4");
 	}
 	public int GetWatchVideo5(){
-		int num = PlayerPrefs.GetInt ("GetWatchVideo5");
-		return num ;
+		return PlayerPrefs.GetInt ("GetWatchVideo5");
 	}
 	public int GetWatchVideo6(){
-		int num = PlayerPrefs.GetInt ("GetWatchVideo6");
-		return num ;
+		return PlayerPrefs.GetInt ("GetWatchVideo6");
 	}
 	public int GetWatchVideo7(){
-		int num = PlayerPrefs.GetInt ("GetWatchVideo7");
-		return num ;
+		return PlayerPrefs.GetInt ("GetWatchVideo7");
 	}
 	public int GetWatchVideo8(){
-		int num = PlayerPrefs.GetInt ("GetWatchVideo8");
-		return num ;
+		return PlayerPrefs.GetInt ("GetWatchVideo8");
 	}
 	public int GetWatchVideo9(){
-		int num = PlayerPrefs.GetInt ("GetWatchVideo9");
-		return num ;
+		return PlayerPrefs.GetInt ("GetWatchVideo9");
 	}
 	public int GetWatchVideo10(){
-		int num = PlayerPrefs.GetInt ("GetWatchVideo10");
-		return num ;
+		return PlayerPrefs.GetInt ("GetWatchVideo10");
 	}
 
 	public void SetWatchVideo1(int value){
@@ -169,8 +153,7 @@ public class GameData : MonoBehaviour {
 	/// Graphics level 0 is returned until the player changes it.
 	/// </summary>
 	public int GetGraphicLevel(){
-		int num = PlayerPrefs.GetInt ("GraphicSetting",0);
-		return num ;
+		return PlayerPrefs.GetInt ("GraphicSetting",0);
 	}
 
 	public void SetGraphicLevel(int num){
