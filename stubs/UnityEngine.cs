@@ -316,19 +316,15 @@ public static class Physics {
 	public static Vector3 gravity = new Vector3 (0, -9.81f, 0);
 }
 
-public enum CollisionFlags { None = 0, Below = 4 }
-
 public class CharacterController : Component {
 	/// <summary>
 	/// Moves over flat ground at y = 0, which stops any move below it.
 	/// </summary>
-	public CollisionFlags Move(Vector3 motion)
+	public void Move(Vector3 motion)
 	{
 		Vector3 position = transform.position + motion;
-		CollisionFlags flags = position.y <= 0 ? CollisionFlags.Below : CollisionFlags.None;
 		position.y = Math.Max (position.y, 0);
 		transform.position = position;
-		return flags;
 	}
 }
 
